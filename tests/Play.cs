@@ -1,0 +1,83 @@
+// Test helper: starts the game as a fresh process would (static fields back to their first values,
+// preferences from a temporary file) and drives it through the host's commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class Play
+{
+	public static List<string> Output = new List<string>();
+	public static StringWriter Errors;
+	public static string PrefsFile;
+	static Dictionary<FieldInfo, object> firstValues;
+
+	/// <summary>Boots into the main menu with the given saved preferences ("key=int" or "key=string").</summary>
+	public static void Boot(params string[] prefs)
+	{
+		// The first boot of the test run sees the static fields as a fresh process has them.
+		if (firstValues == null)
+		{
+			firstValues = new Dictionary<FieldInfo, object>();
+			foreach (Type type in typeof(mainMenu).Assembly.GetTypes())
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !f.IsInitOnly) firstValues[f] = f.GetValue(null);
+		}
+		foreach (KeyValuePair<FieldInfo, object> f in firstValues) f.Key.SetValue(null, f.Value);
+		PrefsFile = Path.GetTempFileName();
+		List<string> lines = new List<string>();
+		foreach (string p in prefs)
+		{
+			string[] kv = p.Split('=');
+			int n;
+			lines.Add(kv[0] + "\t" + (int.TryParse(kv[1], out n) ? "int" : "string") + "\t" + kv[1]);
+		}
+		File.WriteAllLines(PrefsFile, lines);
+		Output.Clear();
+		Errors = new StringWriter();
+		Console.SetError(Errors);
+		Engine.output = Output.Add;
+		Scenes.Boot(PrefsFile);
+		Commands.Frames(2);
+	}
+
+	public static void Run(params string[] commands) { foreach (string c in commands) Commands.Run(c); }
+	public static void Frames(int n) { Commands.Frames(n); }
+
+	public static GameObject Obj(string name) { return GameObject.Find(name); }
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static string Tex(string name) { return Obj(name).renderer.material.mainTexture.name; }
+	public static variablePasser Passer { get { return Get<variablePasser>("varPasser"); } }
+
+	public static inputManager Input { get { return Get<inputManager>("game"); } }
+	public static playerObject Player { get { return Get<playerObject>("Main Camera"); } }
+
+	/// <summary>From the menu into the game, until the player has landed on the first pudding.</summary>
+	public static void ToGame()
+	{
+		Run("click playButton");
+		for (int i = 0; i < 600 && Input.playerAirBorn; i++) Frames(1);
+		Assert.False(Input.playerAirBorn);
+	}
+
+	/// <summary>The HUD digits drawn after the given texture, read as a number.</summary>
+	public static int Number(string after)
+	{
+		string digits = "";
+		bool reading = false;
+		foreach (KeyValuePair<Rect, Texture> d in GUI.drawn)
+		{
+			if (d.Value.name == after) { reading = true; continue; }
+			if (!reading) continue;
+			if (!d.Value.name.StartsWith("textures/digits/")) break;
+			digits += d.Value.name.Substring(16);
+		}
+		return int.Parse(digits);
+	}
+
+	public static void NoScriptErrors() { Assert.Equal("", Errors.ToString()); }
+}
