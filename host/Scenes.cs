@@ -91,7 +91,8 @@ public static class Scenes
 			Prefab("menu/" + name, 60, 40);
 
 		GameObject player = Prefab("player", 1, 1);
-		player.AddComponent<Rigidbody>();
+		// The game plays in the z = 0 plane.
+		player.AddComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ;
 		Sphere(player, 1, true);
 
 		GameObject pudding = Prefab("pudding", 1, 1);

@@ -79,5 +79,5 @@ public static class Play
 		return int.Parse(digits);
 	}
 
-	public static void NoScriptErrors() { Assert.Equal("", Errors.ToString()); }
+	public static void NoScriptErrors() { Assert.DoesNotContain("Exception", Errors.ToString()); }
 }

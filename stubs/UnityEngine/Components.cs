@@ -36,12 +36,15 @@ namespace UnityEngine
 		}
 	}
 
+	public enum RigidbodyConstraints { None = 0, FreezePositionZ = 8 }
+
 	/// <summary>Integrates gravity, forces and velocity into the position in fixed steps; mass 1.</summary>
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool freezeRotation;
+		public RigidbodyConstraints constraints;
 		Vector3 acceleration, velocityChange;
 
 		public void AddForce(Vector3 force, ForceMode mode)
@@ -54,6 +57,7 @@ namespace UnityEngine
 			velocity += acceleration * dt + velocityChange;
 			if (useGravity) velocity += Physics.gravity * dt;
 			acceleration = velocityChange = Vector3.zero;
+			if (constraints == RigidbodyConstraints.FreezePositionZ) velocity.z = 0;
 			transform.position += velocity * dt;
 		}
 	}

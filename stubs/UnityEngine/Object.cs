@@ -136,7 +136,8 @@ namespace UnityEngine
 		Transform parentTransform;
 		internal List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
-		public Quaternion localRotation { get; set; }
+		Quaternion turn;
+		public Quaternion localRotation { get { return turn; } set { turn = Quaternion.Normalize(value); } }
 		public Vector3 localScale { get; set; }
 
 		internal Transform() { localRotation = Quaternion.identity; localScale = Vector3.one; }
