@@ -64,6 +64,45 @@ public static class Play
 		Assert.False(Input.playerAirBorn);
 	}
 
+	public static GameObject Body { get { return Player.player; } }
+	static float Angle(Vector3 v) { return (float)(Math.Atan2(v.y, v.x) * 180 / Math.PI); }
+
+	/// <summary>Waits until the player's up points 35 degrees above the next pudding, then holds the button 3 frames.</summary>
+	public static void Jump()
+	{
+		for (int i = 0; i < 600; i++)
+		{
+			Vector3 to = Input.nextPudding.transform.position - Body.transform.position;
+			float off = ((Angle(Body.transform.up) - Angle(to) - 35) % 360 + 540) % 360 - 180;
+			if (Math.Abs(off) < 4 && Body.transform.position.x > Input.currentPudding.transform.position.x) break;
+			Frames(1);
+		}
+		Run("press", "frames 3", "release");
+	}
+
+	/// <summary>Frames until the player stands on a pudding again or is dead.</summary>
+	public static void AwaitLanding()
+	{
+		for (int i = 0; i < 400 && (Input.playerAirBorn || Input.currentPudding.GetComponent<puddingObject>().playerSticky == false) && !Input.playerDead; i++) Frames(1);
+	}
+
+	/// <summary>Jumps off, then puts the flying player on top of the given pudding.</summary>
+	public static void LandOn(GameObject pudding)
+	{
+		Jump();
+		Body.transform.position = pudding.transform.position + new Vector3(0, 5 * pudding.transform.localScale.x + 1.5f, 0);
+		AwaitLanding();
+	}
+
+	/// <summary>Jumps while the player's up points down, and waits for the fall below -50.</summary>
+	public static void Die()
+	{
+		for (int i = 0; i < 600 && Body.transform.up.y > -0.8f; i++) Frames(1);
+		Run("press", "frames 3", "release");
+		for (int i = 0; i < 300 && !Input.playerDead; i++) Frames(1);
+		Assert.True(Input.playerDead);
+	}
+
 	/// <summary>The HUD digits drawn after the given texture, read as a number.</summary>
 	public static int Number(string after)
 	{
