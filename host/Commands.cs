@@ -21,7 +21,7 @@ public static class Commands
 		{
 			case "frames": Frames(int.Parse(arg)); break;
 			case "click": Click(arg); break;
-			case "mouse": Input.SetMousePosition(Number(arg), Number(word[2])); break;
+			case "mouse": Input.SetMousePosition(Number(word[1]), Number(word[2])); break;
 			case "press": Input.SetMouseButton(true); break;
 			case "release": Input.SetMouseButton(false); break;
 			case "scroll": Input.SetScroll(Number(arg)); break;
