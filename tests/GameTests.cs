@@ -31,7 +31,7 @@ public class GameTests
 		Assert.True(Count("gadget(Clone)") + Count("extraCoin") > 0);
 		Assert.Equal(2, Count("background1(Clone)") + Count("background2(Clone)") - 2);
 		Assert.Equal(1, Count("sky(Clone)"));
-		Assert.True(Play.Obj("pauseButton") && Play.Obj("hudMusicButton") && Play.Obj("hudSFXButton"));
+		Assert.All(new[] { "pauseButton", "hudMusicButton", "hudSFXButton" }, name => Assert.NotNull(Play.Obj(name)));
 		Assert.Contains("sound sound/music", Play.Output);
 		Play.NoScriptErrors();
 	}

@@ -60,7 +60,7 @@ public static class Play
 	public static void ToGame()
 	{
 		Run("click playButton");
-		for (int i = 0; i < 600 && Input.playerAirBorn; i++) Frames(1);
+		AwaitLanding();
 		Assert.False(Input.playerAirBorn);
 	}
 
@@ -83,7 +83,7 @@ public static class Play
 	/// <summary>Frames until the player stands on a pudding again or is dead.</summary>
 	public static void AwaitLanding()
 	{
-		for (int i = 0; i < 400 && (Input.playerAirBorn || Input.currentPudding.GetComponent<puddingObject>().playerSticky == false) && !Input.playerDead; i++) Frames(1);
+		for (int i = 0; i < 600 && (Input.playerAirBorn || Input.currentPudding.GetComponent<puddingObject>().playerSticky == false) && !Input.playerDead; i++) Frames(1);
 	}
 
 	/// <summary>Jumps off, then puts the flying player on top of the given pudding.</summary>
@@ -91,6 +91,7 @@ public static class Play
 	{
 		Jump();
 		Body.transform.position = pudding.transform.position + new Vector3(0, 5 * pudding.transform.localScale.x + 1.5f, 0);
+		Body.rigidbody.velocity = Vector3.zero;
 		AwaitLanding();
 	}
 

@@ -21,7 +21,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && dead); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
