@@ -120,6 +120,38 @@ public class GameTests
 	}
 
 	[Fact]
+	public void PassingACoinBanksTheComboOnlyAfterTheFirstCoinRun()
+	{
+		Play.Boot();
+		Play.ToGame();
+		Play.Jump();
+		gadgetObject.firstCoins = false;
+		Play.Player.comboValue = 3;
+		Play.Player.comboTotalValue = 2;
+		GameObject coin = Engine.All.First(o => o.GetComponent<gadgetObject>() != null);
+		coin.transform.position = Play.Body.transform.position - new Vector3(5, 0, 0);
+		Play.Frames(1);
+		Assert.Equal(2, Play.Player.comboTotal);
+		Assert.Equal(0, Play.Player.comboValue);
+		Assert.Equal(0, Play.Player.comboTotalValue);
+	}
+
+	[Fact]
+	public void ACoinReachingAMultiplierRaisesItAndLeavesThePickup()
+	{
+		Play.Boot();
+		Play.ToGame();
+		GameObject pickup = Object.Instantiate(Resources.Load("multiplier"), Play.Body.transform.position + new Vector3(0, 40, 0), Quaternion.identity) as GameObject;
+		pickup.transform.parent = Play.Input.transform;
+		Play.Frames(1);
+		GameObject coin = Engine.All.First(o => o.GetComponent<gadgetObject>() != null);
+		coin.transform.position = pickup.transform.position;
+		Play.Frames(1);
+		Assert.Equal(2, Play.Player.multiplierValue);
+		Assert.True(pickup != null && coin != null);
+	}
+
+	[Fact]
 	public void MultiplierPickupRaisesTheMultiplier()
 	{
 		Play.Boot();

@@ -129,6 +129,16 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void ArrowsAreIgnoredWhileTheUnlockOverlayIsOpen()
+	{
+		Play.Boot();
+		OpenShopOn(1);
+		Play.Run("click unlockButton", "frames 60", "click next", "frames 150", "click previous", "frames 150");
+		Assert.Equal(1, buttonScript.monsterNumber);
+		Assert.Equal("textures/monster1", Play.Tex("unlockMonster"));
+	}
+
+	[Fact]
 	public void ChooseButtonPicksOnlyAnUnlockedMonster()
 	{
 		Play.Boot("monster1=true");

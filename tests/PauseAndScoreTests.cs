@@ -41,6 +41,18 @@ public class PauseAndScoreTests
 	}
 
 	[Fact]
+	public void AHeldPressTogglesAHudButtonOnce()
+	{
+		Play.Boot();
+		Play.ToGame();
+		Play.Run("frames 200", "click hudSFXButton");
+		int clicks = Play.Output.Count(o => o == "sound sound/click");
+		Play.Run("press", "frames 11", "release");
+		Assert.True(hudMenuButton.sfxOn);
+		Assert.Equal(clicks + 1, Play.Output.Count(o => o == "sound sound/click"));
+	}
+
+	[Fact]
 	public void PauseMenuResumesRestartsAndShowsHelp()
 	{
 		Play.Boot();
