@@ -162,7 +162,7 @@ public class MenuTests
 		Play.Frames(200);
 		Play.Run("click pauseButton", "frames 2", "click pauseMenuMenu", "frames 60", "click pauseYes", "frames 2");
 		Assert.Equal("scene mainMenu", Play.Output.Last(o => o.StartsWith("scene")));
-		Assert.Single(Engine.All.Where(o => o.name == "varPasser"));
+		Assert.Single(Engine.All, o => o.name == "varPasser");
 		Assert.Equal(12, Play.Passer.playerTokens);
 		Assert.Equal(3, Play.Passer.monsterPicked);
 		Play.NoScriptErrors();
