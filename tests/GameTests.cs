@@ -4,8 +4,6 @@ using Xunit;
 
 public class GameTests
 {
-	static int Count(string name) { return Engine.All.Count(o => o.name == name); }
-
 	[Fact]
 	public void CountdownHoldsThePlayerThenItLandsAndSticksWithTheLevelBuilt()
 	{
@@ -27,10 +25,10 @@ public class GameTests
 		Vector3 after = Play.Body.transform.position;
 		Assert.NotEqual(before, after);
 		Assert.Equal(before.magnitude, after.magnitude, 1);
-		Assert.Equal(6, Count("pudding(Clone)"));
-		Assert.True(Count("gadget(Clone)") + Count("extraCoin") > 0);
-		Assert.Equal(2, Count("background1(Clone)") + Count("background2(Clone)") - 2);
-		Assert.Equal(1, Count("sky(Clone)"));
+		Assert.Equal(6, Play.Count("pudding(Clone)"));
+		Assert.True(Play.Count("gadget(Clone)") + Play.Count("extraCoin") > 0);
+		Assert.Equal(2, Play.Count("background1(Clone)") + Play.Count("background2(Clone)") - 2);
+		Assert.Equal(1, Play.Count("sky(Clone)"));
 		Assert.All(new[] { "pauseButton", "hudMusicButton", "hudSFXButton" }, name => Assert.NotNull(Play.Obj(name)));
 		Assert.Contains("sound sound/music", Play.Output);
 		Play.NoScriptErrors();
@@ -83,9 +81,9 @@ public class GameTests
 	{
 		Play.Boot();
 		Play.ToGame();
-		int tiles = Count("background1(Clone)") + Count("background2(Clone)");
+		int tiles = Play.Count("background1(Clone)") + Play.Count("background2(Clone)");
 		GameObject mark = playerObject.thirdLastPudding;
-		while (Count("pudding(Clone)") == 6)
+		while (Play.Count("pudding(Clone)") == 6)
 		{
 			Assert.Equal(20, Play.Input.levelBlocks);
 			Play.Jump();
@@ -93,10 +91,10 @@ public class GameTests
 			Assert.False(Play.Input.playerDead);
 		}
 		Assert.True(Play.Body.transform.position.x > mark.transform.position.x);
-		Assert.Equal(11, Count("pudding(Clone)"));
+		Assert.Equal(11, Play.Count("pudding(Clone)"));
 		Assert.Equal(19, Play.Input.levelBlocks);
 		while (Play.Body.transform.position.x < 160) { Play.Jump(); Play.AwaitLanding(); }
-		Assert.True(Count("background1(Clone)") + Count("background2(Clone)") > tiles);
+		Assert.True(Play.Count("background1(Clone)") + Play.Count("background2(Clone)") > tiles);
 	}
 
 	[Fact]
@@ -141,9 +139,7 @@ public class GameTests
 	{
 		Play.Boot();
 		Play.ToGame();
-		GameObject pickup = Object.Instantiate(Resources.Load("multiplier"), Play.Body.transform.position + new Vector3(0, 40, 0), Quaternion.identity) as GameObject;
-		pickup.transform.parent = Play.Input.transform;
-		Play.Frames(1);
+		GameObject pickup = Play.Spawn("multiplier", false);
 		GameObject coin = Engine.All.First(o => o.GetComponent<gadgetObject>() != null);
 		coin.transform.position = pickup.transform.position;
 		Play.Frames(1);
@@ -157,11 +153,7 @@ public class GameTests
 		Play.Boot();
 		Play.ToGame();
 		Play.Jump();
-		GameObject pickup = Object.Instantiate(Resources.Load("multiplier"), Play.Body.transform.position + new Vector3(0, 40, 0), Quaternion.identity) as GameObject;
-		pickup.transform.parent = Play.Input.transform;
-		Play.Frames(1);
-		pickup.transform.position = Play.Body.transform.position;
-		Play.Frames(1);
+		GameObject pickup = Play.Spawn("multiplier", true);
 		Assert.Equal(2, Play.Player.multiplierValue);
 		Assert.True(pickup == null);
 	}

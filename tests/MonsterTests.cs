@@ -6,22 +6,12 @@ using Xunit;
 
 public class MonsterTests
 {
-	static GameObject TouchPickup()
-	{
-		GameObject pickup = UnityEngine.Object.Instantiate(Resources.Load("transformObject"), Play.Body.transform.position + new Vector3(0, 40, 0), Quaternion.identity) as GameObject;
-		pickup.transform.parent = Play.Input.transform;
-		Play.Frames(1);
-		pickup.transform.position = Play.Body.transform.position;
-		Play.Frames(1);
-		return pickup;
-	}
-
 	static void BecomeMonster(int monster)
 	{
 		Play.Boot();
 		Play.Passer.monsterPicked = monster;
 		Play.ToGame();
-		TouchPickup();
+		Play.Spawn("transformObject", true);
 		Play.Frames(47);
 		Assert.True(Play.Player.isMonster);
 	}
@@ -36,7 +26,7 @@ public class MonsterTests
 		Play.Passer.monsterPicked = 2;
 		Play.ToGame();
 		Play.Player.transformDuration = 1;
-		GameObject pickup = TouchPickup();
+		GameObject pickup = Play.Spawn("transformObject", true);
 		Assert.True(pickup == null);
 		Assert.Contains("sound sound/catchItem", Play.Output);
 		List<string> seen = new List<string> { Play.Body.renderer.material.mainTexture.name };

@@ -4,7 +4,6 @@ using Xunit;
 
 public class PauseAndScoreTests
 {
-	static int Count(string name) { return Engine.All.Count(o => o.name == name); }
 	static string Text(string name) { return Play.Get<TextMesh>(name).text; }
 	static int Scenes(string name) { return Play.Output.Count(o => o == "scene " + name); }
 
@@ -35,7 +34,7 @@ public class PauseAndScoreTests
 		Play.Run("click pauseButton", "frames 10");
 		Assert.True(Play.Input.pause);
 		Assert.Equal(0, Time.timeScale);
-		Assert.Equal(1, Count("pauseMenu"));
+		Assert.Equal(1, Play.Count("pauseMenu"));
 		Assert.False(Play.Input.playerAirBorn);
 		Play.NoScriptErrors();
 	}

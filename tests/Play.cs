@@ -49,6 +49,7 @@ public static class Play
 	public static void Frames(int n) { Commands.Frames(n); }
 
 	public static GameObject Obj(string name) { return GameObject.Find(name); }
+	public static int Count(string name) { int n = 0; foreach (GameObject o in Engine.All) if (o.name == name) n++; return n; }
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	public static string Tex(string name) { return Obj(name).renderer.material.mainTexture.name; }
 	public static variablePasser Passer { get { return Get<variablePasser>("varPasser"); } }
@@ -66,6 +67,20 @@ public static class Play
 
 	public static GameObject Body { get { return Player.player; } }
 	static float Angle(Vector3 v) { return (float)(Math.Atan2(v.y, v.x) * 180 / Math.PI); }
+
+	/// <summary>A prefab placed 40 above the player under the game object, started, then (if touch) moved onto the player.</summary>
+	public static GameObject Spawn(string prefab, bool touch)
+	{
+		GameObject pickup = UnityEngine.Object.Instantiate(Resources.Load(prefab), Body.transform.position + new Vector3(0, 40, 0), Quaternion.identity) as GameObject;
+		pickup.transform.parent = Input.transform;
+		Frames(1);
+		if (touch)
+		{
+			pickup.transform.position = Body.transform.position;
+			Frames(1);
+		}
+		return pickup;
+	}
 
 	/// <summary>Waits until the player's up points 35 degrees above the next pudding, then holds the button 3 frames.</summary>
 	public static void Jump()
