@@ -152,7 +152,7 @@ public static class Scenes
 		GameObject game = new GameObject("game");
 		inputManager input = game.AddComponent<inputManager>();
 		input.playingDistance = 50;
-		input.rotationSpeed = 90;
+		input.rotationSpeed = 1;
 		input.startAnimationTex = Blanks("textures/countdown", 3);
 
 		GameObject cam = MainCamera(new Vector3(0, 0, -50), 25);

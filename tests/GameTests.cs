@@ -58,6 +58,7 @@ public class GameTests
 		Play.Boot();
 		Play.ToGame();
 		Play.Jump();
+		Play.Body.transform.position += new Vector3(0, 200, 0);
 		Play.Run("press", "frames 40");
 		Vector3 up = Play.Body.transform.up;
 		Assert.Equal(up.x * 1300 * Engine.fixedDelta, Play.Body.rigidbody.velocity.x, 2);

@@ -65,7 +65,7 @@ public class MonsterTests
 		float body = Turn(Play.Body.transform.position - centre), own = Turn(pudding.rotation * new Vector3(1, 0, 0));
 		Play.Frames(1);
 		float bodyTurn = Wrap(Turn(Play.Body.transform.position - centre) - body), ownTurn = Wrap(Turn(pudding.rotation * new Vector3(1, 0, 0)) - own);
-		Assert.InRange(bodyTurn / ownTurn, 25, 35);
+		Assert.InRange(bodyTurn / ownTurn, 0.45f, 0.6f);
 		Assert.Equal(-(centre - Play.Body.transform.position).normalized, Play.Body.transform.up);
 
 		BecomeMonster(3);

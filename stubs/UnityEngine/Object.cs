@@ -198,8 +198,8 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		/// <summary>The old form: turns about the world axis through its own position, in degrees.</summary>
-		public void RotateAround(Vector3 axis, float angle) { RotateAround(position, axis, angle); }
+		/// <summary>The old form: turns about the world axis through its own position, in radians.</summary>
+		public void RotateAround(Vector3 axis, float angle) { RotateAround(position, axis, angle * (float)(180 / Math.PI)); }
 	}
 
 	public class MonoBehaviour : Component
