@@ -377,9 +377,8 @@ public class buttonScript: MonoBehaviour
 						variablePasserObject = GameObject.Find("varPasser");
 						variablePasser varPass = variablePasserObject.GetComponent<variablePasser>();
 						b.gameObject.transform.localPosition = new Vector3(-0.4f,-0.4f,0.1f);
-						// The tick is driven by monster 0 only. The shop always opens on monster
-						// 0, because Start resets monsterNumber.
-						if (varPass.monsterUnlocked[0]) {
+						// The tick shows whether the monster on show is unlocked.
+						if (varPass.monsterUnlocked[monsterNumber]) {
 							b.gameObject.GetComponent<MeshRenderer>().renderer.enabled = true;
 						} else {
 							b.gameObject.GetComponent<MeshRenderer>().renderer.enabled = false;

@@ -100,6 +100,14 @@ public class MenuTests
 		Assert.Equal("textures/monster4", Play.Tex("unlockMonster"));
 		Play.Run("click previous", "frames 150");
 		Assert.Equal("textures/monster3", Play.Tex("unlockMonster"));
+		Play.Run("click resumeButton", "frames 120");
+		OpenShopOn(0);
+		Assert.Equal("textures/monster3", Play.Tex("unlockMonster"));
+		Assert.False(Play.Obj("confirm").renderer.enabled);
+		Play.Run("click previous", "frames 150", "click previous", "frames 150", "click resumeButton", "frames 120");
+		OpenShopOn(0);
+		Assert.Equal("textures/monster1", Play.Tex("unlockMonster"));
+		Assert.True(Play.Obj("confirm").renderer.enabled);
 		Play.NoScriptErrors();
 	}
 
