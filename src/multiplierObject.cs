@@ -27,11 +27,9 @@ public class multiplierObject : MonoBehaviour {
 
 	 void OnTriggerEnter(Collider col){
 		playerObject script = (playerObject)Camera.main.GetComponent("playerObject");
-		// Applied before the player check, so any collider entering the trigger raises the
-		// multiplier.
-		script.multiplierValue += 1;
 		if (col.gameObject == player)
 		{
+			script.multiplierValue += 1;
 			if (hudMenuButton.sfxOn){
 				input.playerSoundSource.audio.clip = catchThis;
 				input.playerSoundSource.Play();
@@ -50,8 +48,6 @@ public class multiplierObject : MonoBehaviour {
 			script1.autoCreateSparks = true;
 			script1.size = 3;
 			script1.color = Color.green;
-			// Destroyed only on player contact, so other colliders can raise the multiplier more
-			// than once.
 			Destroy(gameObject);
 		}
 	}

@@ -136,7 +136,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void ACoinReachingAMultiplierRaisesItAndLeavesThePickup()
+	public void ACoinReachingAMultiplierLeavesItAndThePickup()
 	{
 		Play.Boot();
 		Play.ToGame();
@@ -144,7 +144,7 @@ public class GameTests
 		GameObject coin = Engine.All.First(o => o.GetComponent<gadgetObject>() != null);
 		coin.transform.position = pickup.transform.position;
 		Play.Frames(1);
-		Assert.Equal(2, Play.Player.multiplierValue);
+		Assert.Equal(1, Play.Player.multiplierValue);
 		Assert.True(pickup != null && coin != null);
 	}
 
