@@ -142,6 +142,7 @@ public class buttonScript: MonoBehaviour
 			if (gameObject.name == "resumeButton") {
 				if (unlockScreenActive) {
 					unlockScreenActive = false;
+					unlockActionActive = false;
 				}
 				StartCoroutine(swapToMenu(1.5f));
 			}

@@ -59,7 +59,7 @@ public class gadgetObject : MonoBehaviour {
             else {
                 // Outside a range of 10 units the impulse stops and the coin walks back toward
                 // startPos one unit per second on each axis.
-                rigidbody.velocity = Vector3.zero;
+                if(rigidbody != null) rigidbody.velocity = Vector3.zero;
                 if(transform.position.x > startPos.x) {
                     transform.position -= new Vector3(Time.deltaTime,0,0);
                 }

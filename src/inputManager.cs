@@ -632,8 +632,7 @@ public class inputManager : MonoBehaviour
 				// at 3 * 129.8 = 389.4, continuing the row of four made in Start.
 				if(playerPosition.x > (backGroundCount +1)*(backGroundWidth	- bgOffset)+ 25)
 			{
-				GameObject bgObjectClone = new GameObject();
-				bgObjectClone.name = "bgObj";
+				GameObject bgObjectClone = null;
 				
 				// Tiles alternate between the two textures by count parity, matching the even/odd
 				// pattern used in Start.
@@ -663,7 +662,7 @@ public class inputManager : MonoBehaviour
 					if(thisTransform.position.x <player.transform.position.x-150)
 					{
 						Debug.Log("hello");
-						if(thisTransform.gameObject.name == "pudding" || thisTransform.gameObject.name == "gadget" ||  thisTransform.gameObject.name == "pudding(Clone)" || thisTransform.gameObject.name == "gadget(Clone)" && thisTransform.gameObject.name =="extraCoin" && thisTransform.gameObject.name !="playerSpawn")
+						if(thisTransform.gameObject.name == "pudding" || thisTransform.gameObject.name == "gadget" ||  thisTransform.gameObject.name == "pudding(Clone)" || thisTransform.gameObject.name == "gadget(Clone)" || thisTransform.gameObject.name =="extraCoin" && thisTransform.gameObject.name !="playerSpawn")
 							Destroy(thisTransform.gameObject);
 	
 					}

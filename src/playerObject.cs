@@ -396,10 +396,8 @@ public class playerObject : MonoBehaviour {
 			// Only the first pudding has to link to an existing pudding; on the very first call
 			// that is input.currentPudding.
 			if (i < 2) {	// First instance created, so it sticks to the original pudding
-				// Replaced by the spawned pudding in both branches below, so this empty object is
-				// left behind.
-				GameObject hitObject = new GameObject();
-				hitObject.name = "extra";
+				// Set to the spawned pudding in one of the two branches below.
+				GameObject hitObject = null;
 				
 				if (lastPudding != null) {
 					// Spawn pudding
@@ -477,16 +475,14 @@ public class playerObject : MonoBehaviour {
 						
 						// visual representation of the following transforms
 						GameObject visualCenterBetweenPoints = new GameObject();
-						// These positions use the offset alone without adding the pudding's
-						// position, unlike the branch above.
-						visualCenterBetweenPoints.transform.position = baseHeightVector;
+						visualCenterBetweenPoints.transform.position = input.currentPudding.transform.position + baseHeightVector;
 						
 						Quaternion center90Deg = Quaternion.AngleAxis(-90, Vector3.forward);
 						Vector3 centerUpVector = center90Deg * baseHeightVector;
 						
 						// visual representation of the following transforms
 						GameObject visualEndingPoint = new GameObject();
-						visualEndingPoint.transform.position = baseHeightVector + centerUpVector;
+						visualEndingPoint.transform.position = input.currentPudding.transform.position + baseHeightVector + centerUpVector;
 						
 						Vector3 centerSpawnPointVector = visualEndingPoint.transform.position - input.currentPudding.transform.position;
 						Vector3 spawnPointHitObject = visualEndingPoint.transform.position - hitObject.transform.position;
@@ -497,7 +493,7 @@ public class playerObject : MonoBehaviour {
 						Quaternion gadgetAngle = Quaternion.AngleAxis(110 +(e / (itemCount + 1) * angleFromSpawnToEnd), Vector3.forward);
 						Vector3 gadgetArc = gadgetAngle * centerSpawnPointVector;
 						
-						Vector3 gadgetSpawnLocation = centerSpawnPointVector + gadgetArc;
+						Vector3 gadgetSpawnLocation = (input.currentPudding.transform.position + centerSpawnPointVector) + gadgetArc;
 						
 						
 						// Spawn gadget
@@ -583,15 +579,13 @@ public class playerObject : MonoBehaviour {
 					Destroy(visualCenterBetweenPoints);
 					Destroy(visualEndingPoint);
 					
-					GameObject gadgetInstantiate = new GameObject();
-					// A single item becomes a multiplier or a transform pickup at even odds; a
-					// value of exactly 0.5 matches neither, and the empty object made above is
-					// kept.
+					GameObject gadgetInstantiate = null;
+					// A single item becomes a multiplier or a transform pickup at even odds.
 					if (itemCount == 1) {
 						float spawnRandomTransformer = Random.value;
 						if (spawnRandomTransformer > 0.5f)
 							gadgetInstantiate = Instantiate(Resources.Load("multiplier"), gadgetSpawnLocation, Quaternion.Euler(new Vector3(90, 180, 0))) as GameObject;
-						if (spawnRandomTransformer < 0.5f)
+						else
 							gadgetInstantiate = Instantiate(Resources.Load("transformObject"), gadgetSpawnLocation, Quaternion.Euler(new Vector3(90, 180, 0))) as GameObject;
 						
 					} else {

@@ -96,6 +96,9 @@ public class GameTests
 		Assert.Equal(19, Play.Input.levelBlocks);
 		while (Play.Body.transform.position.x < 160) { Play.Jump(); Play.AwaitLanding(); }
 		Assert.True(Play.Count("background1(Clone)") + Play.Count("background2(Clone)") > tiles);
+		// A tile spawned at x > 414 removes the coins and pickups left more than 150 behind.
+		while (Play.Count("background1(Clone)") + Play.Count("background2(Clone)") < tiles + 3) { Play.Jump(); Play.AwaitLanding(); }
+		Assert.DoesNotContain(Engine.All, o => (o.name == "gadget(Clone)" || o.name == "extraCoin") && o.transform.position.x < 250);
 	}
 
 	[Fact]

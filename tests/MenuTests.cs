@@ -144,6 +144,12 @@ public class MenuTests
 		Play.Run("click unlockButton", "frames 60", "click next", "frames 150", "click previous", "frames 150");
 		Assert.Equal(1, buttonScript.monsterNumber);
 		Assert.Equal("textures/monster1", Play.Tex("unlockMonster"));
+		// Resume with the overlay open: the reopened shop browses and opens the overlay again.
+		Play.Run("click resumeButton", "frames 120");
+		OpenShopOn(1);
+		Assert.Equal(2, buttonScript.monsterNumber);
+		Play.Run("click unlockButton", "frames 60");
+		Assert.Equal(new Vector3(0, 0, -2), At("unlockAction"));
 	}
 
 	[Fact]
