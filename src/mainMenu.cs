@@ -94,7 +94,7 @@ public class mainMenu : MonoBehaviour {
 		//menu bg
 
 		
-		menuBg = Instantiate((Resources.Load("menu/menuBg")), new Vector3(mainCamPos.x, mainCamPos.y, 2*screenDistance), bgRotation) as GameObject;
+		menuBg = Instantiate(Resources.Load("menu/menuBg"), new Vector3(mainCamPos.x, mainCamPos.y, 2*screenDistance), bgRotation) as GameObject;
         menuBg.name = "menuBg";
 
         
@@ -123,12 +123,12 @@ public class mainMenu : MonoBehaviour {
         highScoreText = Instantiate(Resources.Load("menu/scoreText"), new Vector3(mainCamPos.x + 10, mainCamPos.y, screenDistance), textRotation) as GameObject;
 		highScoreText.name = "scoreText";
         highScoreText.transform.parent = highScoreScreen.transform;
-		TextMesh temp = highScoreText.GetComponent<TextMesh>();
-        temp.text = varPass.playerHighScore.ToString();
-		temp.characterSize = 0.02f;
+		TextMesh highScoreTextMesh = highScoreText.GetComponent<TextMesh>();
+        highScoreTextMesh.text = varPass.playerHighScore.ToString();
+		highScoreTextMesh.characterSize = 0.02f;
 		// Shifts the score text right by 0.05 per digit, so a three-digit score sits at x = 0.15
 		// in the screen's local space.
-		highScoreText.transform.localPosition = new Vector3(0.05f*temp.text.Length, 0, 0.1f);
+		highScoreText.transform.localPosition = new Vector3(0.05f*highScoreTextMesh.text.Length, 0, 0.1f);
 		
 		//unlockScreen
         unlockScreen = Instantiate(Resources.Load("menu/unlockScreen"), new Vector3(mainCamPos.x + 10, mainCamPos.y, screenDistance), buttonRotation) as GameObject;
@@ -353,14 +353,14 @@ public class mainMenu : MonoBehaviour {
     /// Creates a main menu button from "menu/" + path at the given offset from the camera, tagged
     /// "menu" and scaled to buttonScale. The path also becomes the object's name.
     /// </summary>
-    void createButton(Vector3 buttonOffset, Vector3 buttonScale, GameObject gameObject, string path)
+    void createButton(Vector3 buttonOffset, Vector3 buttonScale, GameObject button, string path)
     {
 
-        gameObject = Instantiate((Resources.Load("menu/" + path)), new Vector3(mainCamPos.x, mainCamPos.y, screenDistance) + buttonOffset, buttonRotation) as GameObject;
-        gameObject.name = path;
-        gameObject.tag = "menu";
-		gameObject.transform.parent = buttons.transform;
-		gameObject.transform.localScale = buttonScale;
+        button = Instantiate(Resources.Load("menu/" + path), new Vector3(mainCamPos.x, mainCamPos.y, screenDistance) + buttonOffset, buttonRotation) as GameObject;
+        button.name = path;
+        button.tag = "menu";
+		button.transform.parent = buttons.transform;
+		button.transform.localScale = buttonScale;
 		
 		// The sfx and music buttons each get a hidden "off" overlay that is shown when the sound
 		// is turned off.
@@ -368,7 +368,7 @@ public class mainMenu : MonoBehaviour {
 		{
 			turnButtonSFX = Instantiate(Resources.Load("menu/buttonTurn"), Vector3.zero, buttonRotation) as GameObject;
 			turnButtonSFX.name = "sfxOff";
-			turnButtonSFX.transform.parent = gameObject.transform;
+			turnButtonSFX.transform.parent = button.transform;
 			turnButtonSFX.transform.localPosition = new Vector3(0.4f, 0.4f, 0.1f);
 			turnButtonSFX.renderer.enabled = false;
 			//set to on, then when buttons are instantiated after clicking game, it will not be toggled off for accidental off
@@ -378,7 +378,7 @@ public class mainMenu : MonoBehaviour {
 		{
 			turnButtonMusic = Instantiate(Resources.Load("menu/buttonTurn"), Vector3.zero, buttonRotation) as GameObject;
 			turnButtonMusic.name = "musicOff";
-			turnButtonMusic.transform.parent = gameObject.transform;
+			turnButtonMusic.transform.parent = button.transform;
 			turnButtonMusic.transform.localPosition = new Vector3(0.4f, 0.4f, 0.1f);
 			turnButtonMusic.renderer.enabled = false;
 			// Music starts on for the same reason as sfx above.
@@ -393,26 +393,26 @@ public class mainMenu : MonoBehaviour {
 	/// parsed as a digit, so a minus sign would not parse. For 305, digits 3, 0 and 5 are drawn at
 	/// left, left+charSpacing and left+2*charSpacing.
 	/// </summary>
-	void drawNumber(int valueType, float left, float top, float charWidth, float charHeight, float charSpacing)
+	void drawNumber(int number, float left, float top, float charWidth, float charHeight, float charSpacing)
 	{
 		int i=0;
-		List<string> valueType2 = new List<string>();
-		int valueType3 = valueType.ToString().Length;
-		for(i=0; i<valueType3; i++)
+		List<string> digits = new List<string>();
+		int length = number.ToString().Length;
+		for(i=0; i<length; i++)
 		{	
 			
-			valueType2.Add("0");
-			valueType2[i] = valueType.ToString().Substring(i, 1);
+			digits.Add("0");
+			digits[i] = number.ToString().Substring(i, 1);
 			
 
-			int x = int.Parse(valueType2[i]);//convert into int
+			int digit = int.Parse(digits[i]);//convert into int
 			// fontTex must hold the textures for 0 to 9 in order, because the digit value is used
 			// directly as the list index.
-			GUI.DrawTexture(new Rect(i*charSpacing+left, top, charWidth, charHeight), fontTex[x]);
+			GUI.DrawTexture(new Rect(i*charSpacing+left, top, charWidth, charHeight), fontTex[digit]);
 			
 		}
 		
-		valueType2.Clear();
+		digits.Clear();
 	}
 	
 	public int resetValue;
@@ -420,15 +420,15 @@ public class mainMenu : MonoBehaviour {
     {
 		if(variablePasserObject != null)
 		{
-			// Scale factors relative to screen size: on a 1000x600 screen temp is 1.0 and temp2 is
-			// 0.9, so the token icon is (width-10) by 27 pixels.
-			float temp = 0.001f * Screen.width;
-			float temp2 = 0.0015f * Screen.height;
+			// Scale factors relative to screen size: on a 1000x600 screen scaleWidth is 1.0 and
+			// scaleHeight is 0.9, so the token icon is (width-10) by 27 pixels.
+			float scaleWidth = 0.001f * Screen.width;
+			float scaleHeight = 0.0015f * Screen.height;
 			
-			GUI.DrawTexture(new Rect(30, 15, (tokenTex.width-10) * temp, (30) * temp2), tokenTex);
+			GUI.DrawTexture(new Rect(30, 15, (tokenTex.width-10) * scaleWidth, (30) * scaleHeight), tokenTex);
 			// Digits start just right of the token icon, 30 pixels from the left edge, and step
-			// 20*temp apart while each is drawn 30*temp wide.
-			drawNumber(variablePasserObject.GetComponent<variablePasser>().playerTokens, tokenTex.width * temp + 30, 20, (30) * temp, (30) * temp2, (20) * temp);
+			// 20*scaleWidth apart while each is drawn 30*scaleWidth wide.
+			drawNumber(variablePasserObject.GetComponent<variablePasser>().playerTokens, tokenTex.width * scaleWidth + 30, 20, (30) * scaleWidth, (30) * scaleHeight, (20) * scaleWidth);
 		}
 		else
 		{
