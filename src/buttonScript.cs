@@ -233,18 +233,18 @@ public class buttonScript: MonoBehaviour
 			}
 			if (gameObject.name == "sfxButton") {
 				if (hudMenuButton.sfxOn) {
-					Transform[] cp = gameObject.GetComponentsInChildren<Transform>();
-					foreach (Transform c in cp) {
-						if (c.gameObject.name == "sfxOff") {
-							c.gameObject.renderer.enabled = true;
+					Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+					foreach (Transform child in children) {
+						if (child.gameObject.name == "sfxOff") {
+							child.gameObject.renderer.enabled = true;
 						}	
 					}
 					hudMenuButton.sfxOn = false;
 				} else if (!hudMenuButton.sfxOn) {
-					Transform[] cp = gameObject.GetComponentsInChildren<Transform>();
-					foreach (Transform c in cp) {
-						if (c.gameObject.name == "sfxOff") {
-							c.gameObject.renderer.enabled = false;
+					Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+					foreach (Transform child in children) {
+						if (child.gameObject.name == "sfxOff") {
+							child.gameObject.renderer.enabled = false;
 						}	
 					}
 					hudMenuButton.sfxOn = true;
@@ -252,18 +252,18 @@ public class buttonScript: MonoBehaviour
 			}
 			if (gameObject.name == "musicButton") {
 				if (hudMenuButton.musicOn) {
-					Transform[] cp = gameObject.GetComponentsInChildren<Transform>();
-					foreach (Transform c in cp) {
-						if (c.gameObject.name == "musicOff") {
-							c.gameObject.renderer.enabled = true;
+					Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+					foreach (Transform child in children) {
+						if (child.gameObject.name == "musicOff") {
+							child.gameObject.renderer.enabled = true;
 						}	
 					}
 					hudMenuButton.musicOn = false;
 				} else if (!hudMenuButton.musicOn) {
-					Transform[] cp = gameObject.GetComponentsInChildren<Transform>();
-					foreach (Transform c in cp) {
-						if (c.gameObject.name == "musicOff") {
-							c.gameObject.renderer.enabled = false;
+					Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+					foreach (Transform child in children) {
+						if (child.gameObject.name == "musicOff") {
+							child.gameObject.renderer.enabled = false;
 						}	
 					}
 					hudMenuButton.musicOn = true;
@@ -302,8 +302,7 @@ public class buttonScript: MonoBehaviour
 			Transform[] buttons = transform.parent.GetComponentsInChildren<Transform>();
 			foreach (Transform b in buttons) {
 				if (b.gameObject.tag == "menu" && b.gameObject.name != "logo") {
-					Vector3 endPos = endPosition;
-					b.transform.position = Vector3.Lerp(b.transform.position, endPos, i);
+					b.transform.position = Vector3.Lerp(b.transform.position, endPosition, i);
 				}
 				if (b.gameObject.name == screentype && screentype != "unlockAction" && screentype != "creditsScreen") {
 					// The incoming screen stops one unit to the right of newScreenPosition. With
@@ -323,8 +322,7 @@ public class buttonScript: MonoBehaviour
 				}
 				if (screentype == "unlockAction") {
 					if (b.gameObject.name == screentype) {
-						Vector3 startPos = actionScreenPosition;
-						b.transform.position = Vector3.Lerp(b.transform.position, startPos, i);
+						b.transform.position = Vector3.Lerp(b.transform.position, actionScreenPosition, i);
 						Transform[] actionChildren = b.gameObject.GetComponentsInChildren<Transform>();
 						foreach (Transform t in actionChildren) {
 							if (t.gameObject.name == "unlockYes") {
@@ -360,8 +358,7 @@ public class buttonScript: MonoBehaviour
 						b.transform.position = Vector3.Lerp(b.transform.position, startPos, i);
 					}
 					if (b.gameObject.name == "logo") {
-						Vector3 endPos = endPosition;
-						b.transform.position = Vector3.Lerp(b.transform.position, endPos, i);
+						b.transform.position = Vector3.Lerp(b.transform.position, endPosition, i);
 					}
 					if (b.gameObject.name == "resumeButton") {
 						Vector3 startPos = new Vector3(-3,resumeButtonPosition.y,resumeButtonPosition.z);
@@ -370,8 +367,7 @@ public class buttonScript: MonoBehaviour
 					}
 					if (b.gameObject.name == "unlockMonster") {
 						unlockMonsterObject = b.gameObject;
-						Vector3 startPos = Vector3.zero;
-						b.transform.position = Vector3.Lerp(b.transform.position, startPos, i);
+						b.transform.position = Vector3.Lerp(b.transform.position, Vector3.zero, i);
 
 					}
 					if (b.gameObject.name == "confirm") {
@@ -425,8 +421,7 @@ public class buttonScript: MonoBehaviour
 						
 					}
 					if (b.gameObject.name == "unlockAction") {
-						Vector3 endPos = endPosition;
-						b.transform.position = Vector3.Lerp(b.transform.position, endPos, i);
+						b.transform.position = Vector3.Lerp(b.transform.position, endPosition, i);
 					}
 				} else if (b.gameObject.name == "resumeButton" && screentype != "unlockAction") {
 					Vector3 startPos = b.gameObject.GetComponent<buttonScript>().resumeButtonPosition;
@@ -446,10 +441,10 @@ public class buttonScript: MonoBehaviour
 		GameObject tmpMonsterObject = null;
 		GameObject tmpMonsterInfo = null;
 		float i = 0f;
-		float arate = speed/2f;
+		float outRate = speed/2f;
 		while(i < 1.0f) {
-			i+= Time.deltaTime * arate;
-			arate*=1.01f;
+			i+= Time.deltaTime * outRate;
+			outRate*=1.01f;
 			Transform[] buttons = transform.parent.GetComponentsInChildren<Transform>();
 			foreach (Transform b in buttons) {
 				if (b.gameObject.name == "unlockMonster") {
@@ -506,15 +501,14 @@ public class buttonScript: MonoBehaviour
 		tmpMonsterInfoRenderer.renderer.material.SetTexture("_MainTex",infoTex[number]);
 		
 		float j = 0f;
-		float brate = speed/2f;
+		float backRate = speed/2f;
 		while(j < 1.0f) {
-			j+= Time.deltaTime * brate;
-			brate*=1.01f;
+			j+= Time.deltaTime * backRate;
+			backRate*=1.01f;
 			Transform[] buttons = transform.parent.GetComponentsInChildren<Transform>();
 			foreach (Transform b in buttons) {
 				if (b.gameObject.name == "unlockMonster") {
-					Vector3 startPos = Vector3.zero;
-					b.transform.position = Vector3.Lerp(b.transform.position, startPos, j);
+					b.transform.position = Vector3.Lerp(b.transform.position, Vector3.zero, j);
 				}
 			}
 			yield return null;
@@ -536,8 +530,7 @@ public class buttonScript: MonoBehaviour
 			foreach (Transform b in buttons) {
 				if (b.gameObject.tag == "menu") {
 					if (b.gameObject.name == "logo") {
-						Vector3 startPos = logoPosition;
-						b.transform.position = Vector3.Lerp(b.transform.position, startPos, i);
+						b.transform.position = Vector3.Lerp(b.transform.position, logoPosition, i);
 					} else {
 						Vector3 startPos = b.gameObject.GetComponent<buttonScript>().startPosition;
 						b.transform.position = Vector3.Lerp(b.transform.position, startPos, i);
@@ -546,11 +539,9 @@ public class buttonScript: MonoBehaviour
 				}
 				if (b.gameObject.tag == "other") {
 					if (b.gameObject.name == "unlockAction") {
-						Vector3 endPos = endPosition;
-						b.transform.position = Vector3.Lerp(b.transform.position, endPos, i);					
+						b.transform.position = Vector3.Lerp(b.transform.position, endPosition, i);					
 					} else {
-						Vector3 endPos = endPosition;
-						b.transform.position = Vector3.Lerp(b.transform.position, endPos, i);
+						b.transform.position = Vector3.Lerp(b.transform.position, endPosition, i);
 					}
 					
 				}
@@ -564,15 +555,15 @@ public class buttonScript: MonoBehaviour
 	/// texture per digit. For 250, the slots get the textures for 2, 5 and 0. For 7, only slot 0
 	/// stays visible and slots 1 and 2 are hidden.
 	/// </summary>
-	void drawNumber(int valueType) {
+	void drawNumber(int number) {
 		int q = 0;
-		List<string> s = new List<string>();
-		int length = valueType.ToString().Length;
+		List<string> digits = new List<string>();
+		int length = number.ToString().Length;
 		for (q = 0; q < length; q++) {
-				s.Add ("0");
-				s [q] = valueType.ToString ().Substring (q, 1);
-				int tmpValue = int.Parse (s [q]);
-			Camera.main.GetComponent<mainMenu>().unlockCost[q].GetComponent<MeshRenderer> ().renderer.material.mainTexture = Camera.main.GetComponent<mainMenu> ().fontTex [tmpValue];
+				digits.Add ("0");
+				digits [q] = number.ToString ().Substring (q, 1);
+				int digit = int.Parse (digits [q]);
+			Camera.main.GetComponent<mainMenu>().unlockCost[q].GetComponent<MeshRenderer> ().renderer.material.mainTexture = Camera.main.GetComponent<mainMenu> ().fontTex [digit];
 				int v = 0;
 				// Slots after the current digit are hidden on each pass, so after the last digit
 				// exactly the first "length" slots are visible.
@@ -584,6 +575,6 @@ public class buttonScript: MonoBehaviour
 					}	
 				}
 		}
-		s.Clear ();
+		digits.Clear ();
 	}
 }
