@@ -74,20 +74,20 @@ public class puddingObject : MonoBehaviour {
 			clockWise = true;
 		
 		
-		MeshRenderer hitObjectMeRe = parentObject.GetComponent<MeshRenderer>();
+		MeshRenderer puddingRenderer = parentObject.GetComponent<MeshRenderer>();
 		
 		// The finish pudding keeps its own material; the check needs the name "finalMat" given at
 		// spawn.
-		if (hitObjectMeRe.renderer.material.name != "finalMat"){
+		if (puddingRenderer.renderer.material.name != "finalMat"){
 			// Splits evenly among the first three textures; pudding4 is loaded but never picked.
 			if(puddingTextureTransformer < 0.33f) {
-				hitObjectMeRe.renderer.material.SetTexture("_MainTex", puddingTex[0]);
+				puddingRenderer.renderer.material.SetTexture("_MainTex", puddingTex[0]);
 			}
 			if(puddingTextureTransformer >= 0.33f && puddingTextureTransformer < 0.66f){
-				hitObjectMeRe.renderer.material.SetTexture("_MainTex", puddingTex[1]);
+				puddingRenderer.renderer.material.SetTexture("_MainTex", puddingTex[1]);
 			}
 			if(puddingTextureTransformer >= 0.66f){
-				hitObjectMeRe.renderer.material.SetTexture("_MainTex", puddingTex[2]);
+				puddingRenderer.renderer.material.SetTexture("_MainTex", puddingTex[2]);
 			}
 		}
 	}
@@ -107,12 +107,12 @@ public class puddingObject : MonoBehaviour {
 		// The player can steer spin direction: puddings right of the mouse spin one way and those
 		// left of it the other.
 		if(input.mousePuddingRotation){
-			Vector3 playerWorldPos = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
-			Vector3 forcewithoutlife = new Vector3(playerWorldPos.x, 0.0f, 0.0f);
+			Vector3 mousePos = Camera.mainCamera.ScreenToWorldPoint(Input.mousePosition);
+			Vector3 mousePosition = new Vector3(mousePos.x, 0.0f, 0.0f);
 			
-			if(base.gameObject.transform.position.x > forcewithoutlife.x) 
+			if(gameObject.transform.position.x > mousePosition.x) 
 				clockWise = false;
-			if(base.gameObject.transform.position.x < forcewithoutlife.x)
+			if(gameObject.transform.position.x < mousePosition.x)
 				clockWise = true;
 		}
 	}
@@ -147,14 +147,14 @@ public class puddingObject : MonoBehaviour {
 						player.transform.up = -tmpDir;
 						
 						if(clockWise)
-							playerHitPosition.transform.RotateAround(base.gameObject.transform.position, Vector3.forward, 30* rotationSpeed * Time.deltaTime);
+							playerHitPosition.transform.RotateAround(gameObject.transform.position, Vector3.forward, 30* rotationSpeed * Time.deltaTime);
 						if(!clockWise)
-							playerHitPosition.transform.RotateAround(base.gameObject.transform.position, Vector3.forward, -30* rotationSpeed * Time.deltaTime);
+							playerHitPosition.transform.RotateAround(gameObject.transform.position, Vector3.forward, -30* rotationSpeed * Time.deltaTime);
 					} else {
 						// In normal mode it is parented back to this object so it follows the
 						// pudding's spin.
 						if(playerHitPosition.transform.parent == null){
-							playerHitPosition.transform.parent = base.gameObject.transform;
+							playerHitPosition.transform.parent = gameObject.transform;
 						}
 						if(clockWise)
 							player.transform.RotateAround(Vector3.forward, rotationSpeed * Time.deltaTime);
@@ -188,14 +188,14 @@ public class puddingObject : MonoBehaviour {
 		if(!preventCollide)
 		if(input.unpaused){
 			player = col.gameObject;
-			input.currentPudding = base.gameObject;
+			input.currentPudding = gameObject;
 			input.playerAirBorn = false;
 			
 			stickyPlayer(true);
 			
 			stickPosition = col.gameObject.transform.position;
 			
-			tmpHitRadius = stickPosition - base.gameObject.transform.position;
+			tmpHitRadius = stickPosition - gameObject.transform.position;
 						
 			playerHitPosition.transform.position = stickPosition;
 			
