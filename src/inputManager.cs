@@ -364,10 +364,10 @@ public class inputManager : MonoBehaviour
 
 						
 						Transform[] playerParts =player.GetComponentsInChildren<Transform>();
-						foreach(Transform playerParent in playerParts)
+						foreach(Transform playerPart in playerParts)
 						{
-							if(playerParent.gameObject.name == "arrow")
-								Destroy(playerParent.gameObject);  
+							if(playerPart.gameObject.name == "arrow")
+								Destroy(playerPart.gameObject);  
 						}
 						
 
@@ -398,10 +398,10 @@ public class inputManager : MonoBehaviour
 						}
 					
 					Transform[] playerParts =player.GetComponentsInChildren<Transform>();
-						foreach(Transform playerParent in playerParts)
+						foreach(Transform playerPart in playerParts)
 						{
-							if(playerParent.gameObject.name == "arrow")
-								Destroy(playerParent.gameObject);  
+							if(playerPart.gameObject.name == "arrow")
+								Destroy(playerPart.gameObject);  
 						}
 						
 						Vector3 jumpDirection = player.transform.up;

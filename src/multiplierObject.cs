@@ -26,28 +26,28 @@ public class multiplierObject : MonoBehaviour {
 	}
 
 	 void OnTriggerEnter(Collider col){
-		playerObject script = (playerObject)Camera.main.GetComponent("playerObject");
+		playerObject playerScript = (playerObject)Camera.main.GetComponent("playerObject");
 		if (col.gameObject == player)
 		{
-			script.multiplierValue += 1;
+			playerScript.multiplierValue += 1;
 			if (hudMenuButton.sfxOn){
 				input.playerSoundSource.audio.clip = catchThis;
 				input.playerSoundSource.Play();
 			}
 				// Detonator prefab loaded from Resources; only the glow, light and sparks parts
 				// are created, giving a small green flash.
-				GameObject expFlash1 = Instantiate(Resources.Load("expFlash"), transform.position, Quaternion.identity) as GameObject;
-			Detonator script1 = (Detonator)expFlash1.GetComponent("Detonator");
-			script1.autoCreateFireball = false;
-			script1.autoCreateForce = false;
-			script1.autoCreateGlow = true;
-			script1.autoCreateHeatwave = false;
-			script1.autoCreateLight = true;
-			script1.autoCreateShockwave = false;
-			script1.autoCreateSmoke = false;
-			script1.autoCreateSparks = true;
-			script1.size = 3;
-			script1.color = Color.green;
+				GameObject explosion = Instantiate(Resources.Load("expFlash"), transform.position, Quaternion.identity) as GameObject;
+			Detonator detonator = (Detonator)explosion.GetComponent("Detonator");
+			detonator.autoCreateFireball = false;
+			detonator.autoCreateForce = false;
+			detonator.autoCreateGlow = true;
+			detonator.autoCreateHeatwave = false;
+			detonator.autoCreateLight = true;
+			detonator.autoCreateShockwave = false;
+			detonator.autoCreateSmoke = false;
+			detonator.autoCreateSparks = true;
+			detonator.size = 3;
+			detonator.color = Color.green;
 			Destroy(gameObject);
 		}
 	}

@@ -99,7 +99,7 @@ public class playerObject : MonoBehaviour {
 		player = Instantiate(Resources.Load("player"), playerSpawnLocation, Quaternion.identity) as GameObject;
 		playerRigidBody = player.GetComponent<Rigidbody>();
 		playerRenderer = player.GetComponentInChildren<MeshRenderer>();
-		standardTex = ((Texture2D)playerRenderer.renderer.material.mainTexture);
+		standardTex = (Texture2D)playerRenderer.renderer.material.mainTexture;
 		
 		fontTex.Add(Resources.Load("textures/digits/0") as Texture2D);
 		fontTex.Add(Resources.Load("textures/digits/1") as Texture2D);
@@ -360,20 +360,20 @@ public class playerObject : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Draws each decimal digit of valueType from fontTex, left to right, charSpacing apart.
+	/// Draws each decimal digit of number from fontTex, left to right, charSpacing apart.
 	/// </summary>
-	void drawNumber (int valueType, float left, float top, float charWidth, float charHeight, float charSpacing){
+	void drawNumber (int number, float left, float top, float charWidth, float charHeight, float charSpacing){
 		int i = 0;
 				
 				List<string> digits = new List<string>();
 		// A negative value would give a "-" sign here, which Int32.Parse cannot read as a single
 		// character.
-		int maxIterations = valueType.ToString().Length;
+		int maxIterations = number.ToString().Length;
 				
 				for (i = 0; i < maxIterations; i ++) {
 					digits.Add("0");
 					
-					digits[i] = valueType.ToString().Substring(i,1);
+					digits[i] = number.ToString().Substring(i,1);
 					int value = System.Int32.Parse(digits[i]);
 					GUI.DrawTexture(new Rect(i * charSpacing + left, top, charWidth, charHeight), fontTex[value]);
 				}
@@ -517,10 +517,9 @@ public class playerObject : MonoBehaviour {
 				finishObject.transform.parent = transform.parent;
 				
 				// name finish block
-				finishObject.name = "extra" + i.ToString();
-				MeshRenderer hitObjectMeReTmp = finishObject.GetComponent<MeshRenderer>();
-				hitObjectMeReTmp.renderer.material = Resources.Load("textures/finalPuddingMat") as Material;
-				hitObjectMeReTmp.renderer.material.name = "finalMat";
+				MeshRenderer finishRenderer = finishObject.GetComponent<MeshRenderer>();
+				finishRenderer.renderer.material = Resources.Load("textures/finalPuddingMat") as Material;
+				finishRenderer.renderer.material.name = "finalMat";
 				
 				finishObject.name = "finish";
 				

@@ -26,9 +26,9 @@ public class transformObject : MonoBehaviour {
 				input.playerSoundSource.Play();
 			}
 			// Runs on the camera's playerObject, so the form outlasts this pickup.
-			playerObject script = (playerObject)Camera.main.GetComponent("playerObject");
+			playerObject playerScript = (playerObject)Camera.main.GetComponent("playerObject");
 			variablePasser varPass = GameObject.Find("varPasser").GetComponent<variablePasser>();
-			script.StartCoroutine(script.transformation(Resources.Load("textures/monster" + varPass.monsterPicked) as Texture2D));
+			playerScript.StartCoroutine(playerScript.transformation(Resources.Load("textures/monster" + varPass.monsterPicked) as Texture2D));
 			Destroy(gameObject);
 		}
 	}
