@@ -810,7 +810,7 @@ public class inputManager : MonoBehaviour
 					pauseHelpScreen.transform.parent = pauseMenu.transform;
 					pauseHelpScreen.tag = "other";
 					
-					pauseHelpResume = Instantiate(Resources.Load("menu/pauseHelpResume"),new Vector3(mainCam.transform.position.x+100,mainCam.transform.position.y,guiLayer*-70 ),Quaternion.Euler(new Vector3(0,180,0))) as GameObject;
+					pauseHelpResume = Instantiate(Resources.Load("menu/pauseHelpResume"),new Vector3(mainCam.transform.position.x+100,mainCam.transform.position.y,guiLayer*-70 ),pauseObjectRotation) as GameObject;
 					pauseHelpResume.name ="pauseHelpResume";
 					pauseHelpResume.transform.parent = pauseMenu.transform;
 					pauseHelpResume.tag = "other";
